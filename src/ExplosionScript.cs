@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ExplosionScript : MonoBehaviour {
+
+	void Start () {}
+
+	void Update () {}
+
+    public void AnimationFinished() {
+        Destroy(gameObject);
+    }
+}
