@@ -9,7 +9,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 
-public class GameControllerScript : MonoBehaviour
+public partial class GameControllerScript : MonoBehaviour
 {
 	public LayerMask backgroundLayer;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class PauseMenuScript : MonoBehaviour {
+public class FeedBackScript : MonoBehaviour {
 
     public float speed;
     private float destX;
@@ -18,8 +18,8 @@ public class PauseMenuScript : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        rect.offsetMax = new Vector2(Mathf.MoveTowards(rect.offsetMax.x, destX - right, speed * Time.deltaTime), rect.offsetMax.y);
-        rect.offsetMin = new Vector2(Mathf.MoveTowards(rect.offsetMin.x, destX + left, speed * Time.deltaTime), rect.offsetMin.y);
+        rect.offsetMax = new Vector2(Mathf.MoveTowards(rect.offsetMax.x, destX - right, speed * Time.unscaledDeltaTime), rect.offsetMax.y);
+        rect.offsetMin = new Vector2(Mathf.MoveTowards(rect.offsetMin.x, destX + left, speed * Time.unscaledDeltaTime), rect.offsetMin.y);
     }
 
     public void EaseIn() {
