@@ -99,7 +99,7 @@ public static class Program {
 		return "";
 	}
 
-	static int Count<T>() {
+	public static int Count<T>() {
 		return Engine.Live.Count(g => g.GetComponent<T>() != null);
 	}
 
