@@ -55,14 +55,14 @@ public partial class GameControllerScript : MonoBehaviour
 		RaycastHit hit;
 		// Casts a ray through the left screen edge at mid-height and takes the hit's world x as
 		// the left bound; if nothing is hit, the bound stays 0.
-		if (Physics.Raycast (camera.camera.ScreenPointToRay (new Vector3 (0, Screen.height / 2f, 0)), out hit, backgroundLayer)) {
+		if (Physics.Raycast (camera.camera.ScreenPointToRay (new Vector3 (0, Screen.height / 2f, 0)), out hit, Mathf.Infinity, backgroundLayer)) {
 			leftBound = hit.point.x;
 		} else {
 			Debug.Log ("Left Bound couldnt be positioned");
 		}
 
 		//determine the right bound position
-		if (Physics.Raycast (camera.camera.ScreenPointToRay (new Vector3 (Screen.width, Screen.height / 2f, 0)), out hit, backgroundLayer)) {
+		if (Physics.Raycast (camera.camera.ScreenPointToRay (new Vector3 (Screen.width, Screen.height / 2f, 0)), out hit, Mathf.Infinity, backgroundLayer)) {
 			rightBound = hit.point.x;
 		} else {
 			Debug.Log ("Right Bound couldnt be positioned");

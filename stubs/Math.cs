@@ -5,6 +5,7 @@ using System;
 namespace UnityEngine {
 	public static class Mathf {
 		public const float PI = (float)Math.PI;
+		public const float Infinity = float.PositiveInfinity;
 
 		public static float Acos(float f) {
 			return (float)Math.Acos(f);

@@ -65,12 +65,13 @@ namespace UnityEngine {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		// The nearest box along the ray within maxDistance, leaving out boxes that hold the ray's start.
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity) {
+		// The nearest box on the mask's layers along the ray within maxDistance, leaving out boxes that hold
+		// the ray's start.
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -1) {
 			hitInfo = new RaycastHit();
 			float best = maxDistance;
 			foreach (Collider c in Engine.All<Collider>()) {
-				if (c.Holds(ray.origin)) continue;
+				if (c.Holds(ray.origin) || (layerMask & 1 << c.gameObject.layer) == 0) continue;
 				float near = 0, far = float.PositiveInfinity;
 				Vector3 a = c.min, b = c.max;
 				for (int i = 0; i < 3 && near <= far; i++) {

@@ -17,11 +17,11 @@ public class JobTests {
 		get { return gc.player.rigidbody; }
 	}
 
-	internal static void Launch(int games = 0, int highscore = 0, int showReview = 0) {
+	internal static void Launch(int games = 0, int highscore = 0, int showReview = 0, System.Action scene = null) {
 		PlayerPrefs.path = Path.GetTempFileName();
 		MusicScript.instance = null;
 		AdControllerScript.instance = null;
-		Engine.Start(Scene.Build);
+		Engine.Start(scene ?? Scene.Build);
 		PlayerPrefs.SetInt("games", games);
 		PlayerPrefs.SetInt("highscore", highscore);
 		PlayerPrefs.SetInt("showReview", showReview);
@@ -59,6 +59,9 @@ public class JobTests {
 		Assert.Equal(6, PlayerPrefs.GetInt("games"));
 		Assert.True(MusicScript.instance.audio.isPlaying);
 		Assert.Single(AudioSource.played, "Music");
+		// The mask picks the background's layer; it is no distance, so a low layer still finds the walls.
+		Launch(scene: () => { Scene.Build(); Scene.background.gameObject.layer = 3; gc.backgroundLayer = 1 << 3; });
+		Assert.Equal((-6f, 6f), (gc.leftBound, gc.rightBound));
 	}
 
 	[Fact]
