@@ -20,7 +20,7 @@ public class AdControllerScript : MonoBehaviour
 			DontDestroyOnLoad(gameObject);
 		} else {
 			instance.NewGameStarted();
-			DestroyObject(this);
+			DestroyObject(gameObject);
 		}
 	}
 

@@ -13,7 +13,7 @@ public class MusicScript : MonoBehaviour {
 			audio.Play();
 			DontDestroyOnLoad(gameObject);
 		} else {
-			DestroyObject(this);
+			DestroyObject(gameObject);
 		}
 	}
 }

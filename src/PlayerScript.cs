@@ -24,9 +24,9 @@ public class PlayerScript : MonoBehaviour {
         {
             float theta;
             if(Input.mousePosition.x > Screen.width / 2f) {
-                theta = Mathf.Acos((Input.mousePosition.x - Screen.width / 2f) / (Screen.width / 2));
+                theta = Mathf.Acos((Input.mousePosition.x - Screen.width / 2f) / (Screen.width / 2f));
             } else {
-                theta = Mathf.PI - Mathf.Acos((Screen.width / 2f - Input.mousePosition.x) / (Screen.width / 2));
+                theta = Mathf.PI - Mathf.Acos((Screen.width / 2f - Input.mousePosition.x) / (Screen.width / 2f));
             }
             theta = (theta + Mathf.PI) / 2 - Mathf.PI / 4;
             Vector3 newVelocity = Quaternion.EulerAngles(0, 0, theta) * new Vector3(velocity, 0, 0);
