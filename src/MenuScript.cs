@@ -54,14 +54,14 @@ public class MenuScript : MonoBehaviour
 	}
 
 	//OnApplicationPause called when home button clicked
-	public void OnApplicationPause (bool b)
+	public void OnApplicationPause (bool paused)
 	{
-		// Pauses only a running game when the app goes to the background. On return, b is false,
-		// nothing changes and the pause menu stays shown.
-		Debug.Log ("OnApplicationPause called with parameter: " + b);
+		// Pauses only a running game when the app goes to the background. On return, paused is
+		// false, nothing changes and the pause menu stays shown.
+		Debug.Log ("OnApplicationPause called with parameter: " + paused);
 
 		//if time is NOT 0, and in game, and paused...
-		if (Time.timeScale != 0 && gc.inGame && b) {
+		if (Time.timeScale != 0 && gc.inGame && paused) {
 
 			//call to stop the resumeCoroutine - otherwise bug
 			StopCoroutine (gc.ResumeCoroutine ());
